@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.SocialPlatforms;
 
 /// <summary>
 /// Trigger that snaps each arriving "TTruck" into resetPos and, once every spot in tpark is filled,

@@ -37,7 +37,7 @@ public class DetectionTrain : MonoBehaviour
 					// Freezes physics and Update-driven motion until a button resets the time
 					// scale.
 					Time.timeScale = 0;
-					GameObject.FindWithTag("Plane").GetComponent <GameDialogs>().Dia_Failed();
+					GameObject.FindWithTag("GPC").GetComponent<GamePlayController>().Failed();
 					taskfail = false;
 					Debug.Log(taskfail);
 				}

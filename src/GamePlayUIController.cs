@@ -223,7 +223,7 @@ public class GamePlayUIController : MonoBehaviour
 		{
 			truckSelected = false;
 			trainControls.gameObject.SetActive(true);
-			GameObject.FindWithTag ("Player").transform.GetComponent<TrainController>().enabled = true;
+			GameObject.FindWithTag ("Player").transform.GetComponent<PlaneControl>().enabled = true;
 			controls2.gameObject.SetActive (true);
 		}
 		

@@ -106,14 +106,12 @@ using System.Collections.Generic;
 					secpart1.SetActive(true);
 					secpart1.animation.Play();
 					lev.SetActive(false);
-					// Starting by name only works for a method returning IEnumerator; del is
-					// declared IEnumerable.
 					StartCoroutine("del");
 				}
 			}
 		}
 		
-		IEnumerable del()
+		IEnumerator del()
 		{
 			yield return new WaitForSeconds(1.0f);
 			lev.SetActive(false);

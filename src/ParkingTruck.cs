@@ -31,8 +31,8 @@ public class ParkingTruck : MonoBehaviour
 			Debug.Log(col.gameObject.name + " in if");
 			// Zeroes speed before disabling the controller so it will not resume at the old speed
 			// if re-enabled.
-			col.transform.GetComponent<TrainController>().speed = 0;
-			col.transform.GetComponent<TrainController>().enabled = false;
+			col.transform.GetComponent<PlaneControl>().speed = 0;
+			col.transform.GetComponent<PlaneControl>().enabled = false;
 			col.transform.GetComponent<AudioSource>().enabled = false;
 			playerTrain.transform.position = resetPos.transform.position;
 			playerTrain.transform.rotation = resetPos.transform.rotation;

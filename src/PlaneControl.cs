@@ -293,17 +293,17 @@ public class PlaneControl : MonoBehaviour {
 			breakText.SetActive(false);
 			Debug.Log ("Start o ja oya");
 		}
-		// Leaving through "end" clears isCheck and calls the failure dialog on the object tagged
-		// Plane.
+		// Leaving through "end" clears isCheck and fails the level through the GamePlayController
+		// on the object tagged GPC.
 		if (collider.name == "end") {
 			isCheck = false;
-			GameObject.FindWithTag("Plane").GetComponent<GameDialogs>().Dia_Failed();
+			GameObject.FindWithTag("GPC").GetComponent<GamePlayController>().Failed();
 			Debug.Log ("End o ja");
 		}
 		
 	}
 	/// <summary>
-	/// Hands control to the joystick and sends ChangeTarget to the main camera and its parents.
+	/// Hands control to the joystick and sends SetTarget to the main camera and its parents.
 	/// taskcomplete limits this to one call.
 	/// </summary>
 	void Success(){
@@ -311,7 +311,7 @@ public class PlaneControl : MonoBehaviour {
 			forwardobj.SetActive(false);
 			Back.SetActive(true);
 			joystick.SetActive(true);
-			GameObject.FindWithTag("MainCamera").SendMessageUpwards("ChangeTarget");
+			GameObject.FindWithTag("MainCamera").SendMessageUpwards("SetTarget");
 			taskcomplete = false;
 			Debug.Log(taskcomplete);
 		}

@@ -153,7 +153,7 @@ public class SetAllForLevels : MonoBehaviour {
 	}
 	public void TrainStatic()
 	{
-		playerTrain.transform.GetComponent<TrainController>().enabled = false;
+		playerTrain.transform.GetComponent<PlaneControl>().enabled = false;
 	}
 	public void ShowTrucksOnTrain(int noOfTrucks)
 	{
