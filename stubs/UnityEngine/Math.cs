@@ -114,8 +114,8 @@ namespace UnityEngine
 
 		static float Wrap (float angle)
 		{
-			angle %= 360f;
-			return angle < 0 ? angle + 360f : angle;
+			angle = (float)Math.Round(angle, 4) % 360f;
+			return angle < 0 ? angle + 360f : angle + 0f;
 		}
 
 		public static Quaternion Slerp (Quaternion a, Quaternion b, float t)

@@ -70,6 +70,15 @@ namespace UnityEngine
 			return null;
 		}
 
+		public T[] GetComponents<T> () where T : class
+		{
+			List<T> found = new List<T>();
+			foreach (Component c in components)
+				if (c is T)
+					found.Add(c as T);
+			return found.ToArray();
+		}
+
 		public Component GetComponent (string type)
 		{
 			foreach (Component c in components)
