@@ -62,7 +62,7 @@ public static class Scenes
 
 	static void BuildLevelSelection ()
 	{
-		ClickCamera("Main Camera", 0).gameObject.tag = "MainCamera";
+		ClickCamera("MainCamera", 0).gameObject.tag = "MainCamera";
 		GameObject menu = new GameObject("LevelSelection");
 		menu.AddComponent<AudioSource>();
 		LevelSelection script = menu.AddComponent<LevelSelection>();
@@ -86,7 +86,7 @@ public static class Scenes
 
 	static void BuildVehicleSelection ()
 	{
-		ClickCamera("Main Camera", 0).gameObject.tag = "MainCamera";
+		ClickCamera("MainCamera", 0).gameObject.tag = "MainCamera";
 		excavatorselectionscript script = new GameObject("VehicleSelection").AddComponent<excavatorselectionscript>();
 		Button("left", null, 60, 240);
 		Button("right", null, 740, 240);
@@ -174,7 +174,7 @@ public static class Scenes
 	// is at z 300, with its station at z 400.
 	static void BuildGamePlay ()
 	{
-		hud = ClickCamera("HUD Camera", -1000);
+		hud = ClickCamera("HUDCamera", -1000);
 		Transform h = hud.transform;
 		GameObject controls = Make("controls", h, 0, 0, 0);
 		GameObject controls2 = Make("controls2", h, 0, 0, 0);
@@ -196,7 +196,7 @@ public static class Scenes
 		GameObject breakText = Hidden(Make("breakText", h, 400, 300, 10));
 		GameObject btnGate = Make("btnGate", h, 300, 440, 10);
 
-		GameObject mainCamera = Make("Main Camera", null, 0, 6, -10);
+		GameObject mainCamera = Make("MainCamera", null, 0, 6, -10);
 		mainCamera.tag = "MainCamera";
 		mainCamera.AddComponent<Camera>();
 		SmoothFollow follow = mainCamera.AddComponent<SmoothFollow>();

@@ -19,8 +19,8 @@ namespace UnityEngine
 		internal static string pendingLevel;
 		internal static int frameCount;
 		internal static double clock, levelStart;
-		static string lastLine;
-		static int repeats;
+		static readonly Dictionary<string, int> repeats = new Dictionary<string, int>();
+		static readonly List<string> printed = new List<string>();
 
 		public const float frameTime = 0.02f;
 
@@ -139,25 +139,27 @@ namespace UnityEngine
 					c.done = true;
 		}
 
-		// Prints a line; a run of the same line is printed once with its count.
+		// Prints a line the first time it comes until the next Flush, which counts the repeats.
 		public static void Print (string line)
 		{
-			if (line == lastLine)
+			int count;
+			if (repeats.TryGetValue(line, out count))
 			{
-				repeats++;
+				repeats[line] = count + 1;
 				return;
 			}
-			Flush();
+			repeats[line] = 0;
+			printed.Add(line);
 			Console.WriteLine(line);
-			lastLine = line;
 		}
 
 		public static void Flush ()
 		{
-			if (repeats > 0)
-				Console.WriteLine("  (" + repeats + " more times)");
-			repeats = 0;
-			lastLine = null;
+			foreach (string line in printed)
+				if (repeats[line] > 0)
+					Console.WriteLine("  (" + repeats[line] + " more times: " + line + ")");
+			repeats.Clear();
+			printed.Clear();
 		}
 	}
 
