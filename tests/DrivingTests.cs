@@ -91,6 +91,19 @@ public class DrivingTests
 	}
 
 	[Fact]
+	public void StoppedInTheStartZoneTheTrainHandsOverToTheJoystick ()
+	{
+		LoadedTrain();
+		SmoothFollow follow = Get<SmoothFollow>("MainCamera");
+		follow.target = null;
+		Run("move Train 0 1.5 75", "wait 2.5");
+		Assert.True(Get<PlaneControl>("Train").isCheck);
+		Assert.False(Active("forwardobj"));
+		Assert.True(Active("Back") && Find("joystick").activeSelf);
+		Assert.Same(Find("Train").transform, follow.target);
+	}
+
+	[Fact]
 	public void TheTrainStopsAtTheStationAndTheLevelIsWon ()
 	{
 		LoadedTrain();

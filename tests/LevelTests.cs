@@ -91,6 +91,7 @@ public class LevelTests
 		Run("press UIController OnButtonNextLevel", "frames 1");
 		Assert.Equal(2, PlayerPrefs.GetInt("LevelNo"));
 		Assert.True(Active("level2"));
+		Assert.False(GamePlayUIController.isTime);
 		Assert.False(Active("winPanel"));
 		Assert.Equal(1, Time.timeScale);
 
