@@ -11,6 +11,7 @@ public static class Program
 	{
 		Scenes.Register();
 		Engine.Load(args.Length > 0 ? args[0] : "LevelSelection");
+		Engine.Flush();
 		string line;
 		while ((line = Console.ReadLine()) != null)
 		{
@@ -51,13 +52,13 @@ public static class Commands
 		{
 			case "load": Engine.Load(w[1]); break;
 			case "frames": Frames(int.Parse(w[1])); break;
-			case "wait": Frames((int)Math.Round(float.Parse(w[1]) / Engine.frameTime)); break;
+			case "wait": Frames((int)Math.Round(Number(w[1]) / Engine.frameTime)); break;
 			case "click": Hold(target, 1); Frames(1); break;
 			case "hold": Hold(target, int.Parse(w[2])); break;
 			case "touch": Touch(target); break;
 			case "key": Key(w[1]); break;
-			case "axis": Axis(w[1], float.Parse(w[2]), int.Parse(w[3])); break;
-			case "move": target.transform.position = new Vector3(float.Parse(w[2]), float.Parse(w[3]), float.Parse(w[4])); break;
+			case "axis": Axis(w[1], Number(w[2]), int.Parse(w[3])); break;
+			case "move": target.transform.position = new Vector3(Number(w[2]), Number(w[3]), Number(w[4])); break;
 			case "press": Press(target, w[2]); break;
 			case "platform":
 				RuntimePlatform platform;
@@ -68,6 +69,11 @@ public static class Commands
 			case "state": State(); break;
 			default: Console.WriteLine("unknown command: " + w[0]); break;
 		}
+	}
+
+	static float Number (string text)
+	{
+		return float.Parse(text, System.Globalization.CultureInfo.InvariantCulture);
 	}
 
 	// An object by name, the active one first; "Truck1/wheel2" names a child.

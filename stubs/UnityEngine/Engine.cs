@@ -35,6 +35,7 @@ namespace UnityEngine
 		// Throws the loaded scene away and builds the named one afresh.
 		public static void Load (string name)
 		{
+			pendingLevel = null;
 			int index = sceneNames.IndexOf(name);
 			if (index < 0)
 			{
@@ -66,11 +67,7 @@ namespace UnityEngine
 			Physics.Step();
 			Pass("OnGUI", true);
 			if (pendingLevel != null)
-			{
-				string level = pendingLevel;
-				pendingLevel = null;
-				Load(level);
-			}
+				Load(pendingLevel);
 		}
 
 		// Start goes once to each enabled script on an active object before its first Update.
@@ -190,7 +187,6 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position;
 		public TouchPhase phase;
 	}

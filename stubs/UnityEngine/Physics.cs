@@ -60,7 +60,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Collider collider;
-		public float distance;
 	}
 
 	public class Collision
@@ -116,7 +115,7 @@ namespace UnityEngine
 				if (near <= far)
 				{
 					hitInfo.collider = box;
-					hitInfo.distance = distance = near;
+					distance = near;
 				}
 			}
 			return hitInfo.collider != null;
