@@ -25,7 +25,7 @@ public static class Program
 public static class Commands
 {
 	static readonly string[] objectCommands = { "click", "hold", "touch", "move", "press", "show" };
-	static readonly string[] prefs = { "LevelOpen", "LevelNo", "TruckNo", "pod", "Cash", "redtruckstatus" };
+	static readonly string[] prefs = { "LevelOpen", "LevelNo", "TruckNo", "pod", "Cash", "redtruckstatus", "choice", "fourwheeldrive", "steering", "y", "unLockedLevel" };
 	static bool released;
 
 	public static void Run (string line)
