@@ -121,11 +121,17 @@ public static class Commands
 		released = true;
 	}
 
+	// As on a device, the mouse follows the finger.
 	static void Touch (GameObject target)
 	{
+		if (released)
+			Frames(1);
 		Input.touches = new[] { new UnityEngine.Touch { position = ScreenPoint(target), phase = TouchPhase.Began } };
+		Input.mousePosition = ScreenPoint(target);
+		Input.mouseHeld = true;
 		Frames(1);
 		Input.touches[0].phase = TouchPhase.Ended;
+		Input.mouseHeld = false;
 		Frames(1);
 		Input.touches = new UnityEngine.Touch[0];
 	}

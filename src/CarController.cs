@@ -264,9 +264,8 @@ public class CarController : MonoBehaviour {
                     {
                         if (Input.GetMouseButton(0))
                         {
-                            // In the editor the horn needs EngineStart false, while on device it
-                            // needs StartTheCar; these are different flags.
-                            if (hit.collider.gameObject == hornButton && !EngineStart)
+                            // The horn needs EngineStart, in the editor and on device alike.
+                            if (hit.collider.gameObject == hornButton && EngineStart)
                             {
                                 audio.PlayOneShot(hornSound);
                             }
@@ -371,7 +370,7 @@ public class CarController : MonoBehaviour {
                     {
                         if (touch.phase == TouchPhase.Began)
                         {
-                            if (hit.collider.gameObject == hornButton && StartTheCar)
+                            if (hit.collider.gameObject == hornButton && EngineStart)
                             {
                                 audio.PlayOneShot(hornSound);                                
                             }
@@ -502,14 +501,15 @@ public class CarController : MonoBehaviour {
             // steer is never written in this class, so steering comes from its public value.
             GetCollider(0).steerAngle = steer;
             GetCollider(1).steerAngle = steer;
-            // Any brake cuts rear motor torque to 0; front motor torque set in four-wheel drive
-            // mode is left as it was.
+            // Any brake cuts the motor torque of all four wheels to 0.
             if (brake > 0)
             {
                 GetCollider(0).brakeTorque = brake;
                 GetCollider(1).brakeTorque = brake;
                 GetCollider(2).brakeTorque = brake;
                 GetCollider(3).brakeTorque = brake;
+                GetCollider(0).motorTorque = 0f;
+                GetCollider(1).motorTorque = 0f;
                 GetCollider(2).motorTorque = 0f;
                 GetCollider(3).motorTorque = 0f;
             }
@@ -616,6 +616,8 @@ public class CarController : MonoBehaviour {
         GetCollider(1).brakeTorque = rigidbody.mass * 0.9f;
         GetCollider(2).brakeTorque = rigidbody.mass * 0.9f;
         GetCollider(3).brakeTorque = rigidbody.mass * 0.9f;
+        GetCollider(0).motorTorque = 0f;
+        GetCollider(1).motorTorque = 0f;
         GetCollider(2).motorTorque = 0f;
         GetCollider(3).motorTorque = 0f;
     }

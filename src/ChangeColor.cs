@@ -11,10 +11,10 @@ public class ChangeColor : MonoBehaviour {
     Color red1 = new Vector4(1,0,0,1);
     Color blue1 = new Vector4(0.5f , 1f ,0.5f,1);
     /// <summary>
-    /// Color components are 0..1, so values above 1 are over-range and brighter than white.
+    /// Given as 0..255 bytes, which Color32 turns into the 0..1 components of a Color.
     /// </summary>
-    Color green = new Vector4(47, 197 , 12,255);
-    Color blue = new Vector4(249, 41, 6,255);
+    Color green = new Color32(47, 197 , 12,255);
+    Color blue = new Color32(249, 41, 6,255);
    
     // Use this for initialization
 	void Start () {

@@ -11,7 +11,8 @@ public class CollisionDetectionBikeDes : MonoBehaviour {
     public GameObject resetPos;
     public GamePlayController gpc;
     /// <summary>
-    /// Static counters outlive scene loads; they only go back to 0 once all trucks are parked.
+    /// Static counters outlive scene loads; they go back to 0 once all trucks are parked, or on
+    /// restart or main menu.
     /// </summary>
     public static int a = 0;
     public static int b;

@@ -9,7 +9,7 @@ using UnityEngine;
 public class CollisionDetectionBikeUnload : MonoBehaviour 
 {
 	/// <summary>
-	/// Static, so the count survives scene reloads; the restart button zeroes it by hand.
+	/// Static, so the count survives scene reloads; the restart and main-menu buttons zero it by hand.
 	/// </summary>
 	public static int  x=0;
 	public GameObject[] tpark;

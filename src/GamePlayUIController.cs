@@ -147,6 +147,14 @@ public class GamePlayUIController : MonoBehaviour
 		audio.PlayOneShot(btnPress);
 		Time.timeScale = 1;
 		Application.LoadLevel("MainMenu");
+		// The parking statics outlive the scene load, so they are zeroed here as on restart.
+		CollisionDetectionBikeUnload.x =0;
+		CollisionDetectionBikeUnload.y=0;
+		CollisionDetectionBikeDes.a=0;
+		CollisionDetectionBikeDes.b=0;
+		ParkingInside.x=0;
+		ParkingInside.y=0;
+		PlayerPrefs.SetInt("pod",0);
 	}
 	public void OnButtonNextLevel()
 	{
@@ -208,6 +216,8 @@ public class GamePlayUIController : MonoBehaviour
 		CollisionDetectionBikeUnload.y=0;
 		CollisionDetectionBikeDes.a=0;
 		CollisionDetectionBikeDes.b=0;
+		ParkingInside.x=0;
+		ParkingInside.y=0;
 		PlayerPrefs.SetInt("pod",0);
 		audio.PlayOneShot(btnPress);
 	}	

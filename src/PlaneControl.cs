@@ -115,7 +115,8 @@ public class PlaneControl : MonoBehaviour {
 
 			if (Physics.Raycast (ray, out hit)) {
 				Debug.Log(hit.collider.name);
-				if (hit.collider.gameObject == btnFly) {
+				// A touch also sends a mouse click; the touch loop below toggles btnFly for it.
+				if (hit.collider.gameObject == btnFly && Input.touchCount == 0) {
 					if (isStart) {
 						btnFly.GetComponent<SpriteRenderer> ().sprite = forward;
 						isStart = false;
@@ -178,12 +179,14 @@ public class PlaneControl : MonoBehaviour {
 		{
 			touch = Input.GetTouch(i);
 			ray = hCamera.ScreenPointToRay (touch.position);
+			if(touch.phase == TouchPhase.Ended)
+				isTouch = true;
 			if(Physics.Raycast(ray,out hit))
 			{
 				if(touch.phase == TouchPhase.Began)
 				{
-					// isTouch lets one touch toggle btnFly only once. It is set back only when a
-					// touch ends over btnFly.
+					// isTouch lets one touch toggle btnFly only once. It is set back when a touch
+					// ends, wherever it is lifted.
 					if( hit.collider.gameObject == btnFly && isTouch)
 					{
 						//Fly Button Action

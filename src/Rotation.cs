@@ -67,7 +67,8 @@ public class Rotation : MonoBehaviour
 					total += Input.GetAxis("Horizontal")*8;
 					carScript.steer = total/carScript.divider;
 				}
-				else if(Input.GetAxis("Horizontal") == 0)
+				// With no key held the wheel goes back to centre, unless the mouse holds it.
+				else if(Input.GetAxis("Horizontal") == 0 && !(Input.GetMouseButton(0) && isInBounds(Input.mousePosition)))
 				{
 					isMouseUp = true;
 				}
@@ -97,9 +98,9 @@ public class Rotation : MonoBehaviour
 					if(myTouch.phase == TouchPhase.Began && isInBounds(myTouch.position))
 					{
 						OnDown(myTouch.position);
-						// Stores the loop index of the touch, and later Ended or Canceled touches
-						// are matched against that index.
-						steeringTouchPoint = i;
+						// Stores the finger of the touch, and later Ended or Canceled touches are
+						// matched against that finger.
+						steeringTouchPoint = myTouch.fingerId;
 					}
 					if(myTouch.phase == TouchPhase.Moved && isInBounds(myTouch.position))
 					{
@@ -107,14 +108,14 @@ public class Rotation : MonoBehaviour
 					}
 					else if(myTouch.phase == TouchPhase.Ended)
 					{
-						if(i == steeringTouchPoint)
+						if(myTouch.fingerId == steeringTouchPoint)
 						{
 							OnUp();
 						}
 					}
 					else if(myTouch.phase == TouchPhase.Canceled)
 					{
-						if(i == steeringTouchPoint)
+						if(myTouch.fingerId == steeringTouchPoint)
 						{
 							OnUp();
 						}
@@ -166,9 +167,9 @@ public class Rotation : MonoBehaviour
 	void OnDrag(Vector2 touch)
 	{
 
-		// angle2 is measured to p1, the point saved by the previous call. The current point is
-		// stored only at the end.
-		angle2 = GetAngleOfLineBetweenTwoPoints(new Vector2(stx + steeringRect.width / 2, Screen.height - sty - steeringRect.height / 2), p1);
+		// angle2 is measured to the current point and angle1 holds the previous one's. The current
+		// point is stored in p1 at the end.
+		angle2 = GetAngleOfLineBetweenTwoPoints(new Vector2(stx + steeringRect.width / 2, Screen.height - sty - steeringRect.height / 2), touch);
 		
 		if(total > 270)
 		{

@@ -97,10 +97,14 @@ public class excavatorselectionscript : MonoBehaviour {
                 price.text = "5000$";
                
                 // The buy button shows only while the red truck is locked; once "redtruckstatus"
-                // is 1 it stays hidden.
+                // is 1 it is hidden.
                 if (PlayerPrefs.GetInt("redtruckstatus") == 0)
                 {
                     buy.SetActive(true);
+                }
+                else
+                {
+                    buy.SetActive(false);
                 }
 
             }

@@ -28,7 +28,10 @@ public class DeliveryTests
 	[Fact]
 	public void TwoTrucksUnloadedFromTheTrainWinLevelTwo ()
 	{
+		// A truck parked before leaving for the main menu does not count when the level starts again.
 		Level(2);
+		Run("move Truck2 20 1 300", "wait 1.5", "press UIController OnButtonMainMenu", "frames 1");
+		Run("load GamePlay", "frames 1", "press UIController OnButtonPlay");
 		Run("move Truck2 20 1 300", "wait 1.5");
 		Assert.Equal(1, PlayerPrefs.GetInt("TruckNo"));
 		Assert.True(Active("unload2"));
@@ -82,5 +85,9 @@ public class DeliveryTests
 		Transform arrow = Find("arrow").transform;
 		Vector3 toTarget = (Find("parkings1/spot2").transform.position - arrow.position).normalized;
 		Assert.InRange((toTarget - arrow.forward).magnitude, 0, 0.001f);
+
+		// The marker blinks to green.
+		Run("wait 0.8");
+		Assert.Equal(new Color(47 / 255f, 197 / 255f, 12 / 255f, 1), Find("marker").renderer.material.color);
 	}
 }

@@ -9,6 +9,18 @@ public class DrivingTests
 		return Get<WheelCollider>(vehicle + "/wheel" + index);
 	}
 
+	static Touch Finger (int id, Vector2 position, TouchPhase phase)
+	{
+		return new Touch { fingerId = id, position = position, phase = phase };
+	}
+
+	// One frame with these fingers on the screen.
+	static void Fingers (params Touch[] touches)
+	{
+		Input.touches = touches;
+		Run("frames 1");
+	}
+
 	[Fact]
 	public void PadsGiveTheWheelTorquesAndTheSteeringWheelTurnsTheFrontWheels ()
 	{
@@ -43,6 +55,35 @@ public class DrivingTests
 		Assert.Equal(300, Wheel("Truck1", 2).motorTorque);
 		Run("frames 1");
 		Assert.Equal(0, Wheel("Truck1", 2).motorTorque);
+
+		// A finger on the steering wheel turns it as it moves, and its own release, not another
+		// finger's, sends it back.
+		Vector2 gas = Find("gas").transform.position, p1 = new Vector2(20, 200), p2 = new Vector2(20, 240);
+		Fingers(Finger(0, gas, TouchPhase.Began), Finger(1, p1, TouchPhase.Began));
+		Fingers(Finger(0, gas, TouchPhase.Stationary), Finger(1, p2, TouchPhase.Moved));
+		Assert.True(Get<CarController>("Truck1").steer > 0);
+		Fingers(Finger(0, gas, TouchPhase.Ended), Finger(1, p2, TouchPhase.Stationary));
+		Fingers(Finger(1, p2, TouchPhase.Stationary), Finger(0, gas, TouchPhase.Began));
+		Fingers(Finger(1, p2, TouchPhase.Ended), Finger(0, gas, TouchPhase.Stationary));
+		for (int i = 0; i < 5; i++)
+			Fingers(Finger(0, gas, TouchPhase.Stationary));
+		Assert.Equal(0, Get<CarController>("Truck1").steer);
+	}
+
+	[Fact]
+	public void EachTouchOnTheFlyButtonTogglesTheTrainOnce ()
+	{
+		LoadedTrain();
+		PlaneControl train = Get<PlaneControl>("Train");
+		Run("touch btnFly");
+		Assert.True(train.isStart);
+		// Lifted off the button, the finger still lets the next touch toggle it.
+		Fingers(Finger(0, Find("btnFly").transform.position, TouchPhase.Began));
+		Fingers(Finger(0, new Vector2(-1000, -1000), TouchPhase.Ended));
+		Assert.True(train.isBreak);
+		Fingers();
+		Run("touch btnFly");
+		Assert.True(train.isStart);
 	}
 
 	[Fact]
@@ -59,6 +100,14 @@ public class DrivingTests
 		PlayerPrefs.SetInt("fourwheeldrive", 1);
 		Run("press UIController OnButtonRestartLevel", "frames 2", "press UIController OnButtonPlay", "hold gas 3");
 		Assert.Equal(300, Wheel("Truck1", 0).motorTorque);
+		// Braking cuts the front wheels' torque too.
+		Run("frames 1");
+		CarController.apply_gas = true;
+		Run("frames 1");
+		CarController.apply_gas = false;
+		CarController.apply_brakes = true;
+		Run("frames 1");
+		Assert.Equal(0, Wheel("Truck1", 0).motorTorque);
 
 		// The steering wheel stops at 270 degrees: 270 / 18 is 15 for the wheels, and one step of
 		// 8 degrees may pass it before the wheel is clamped again.

@@ -189,6 +189,7 @@ namespace UnityEngine
 	{
 		public Vector2 position;
 		public TouchPhase phase;
+		public int fingerId;
 	}
 
 	// The host sets mousePosition, mouseHeld, touches, keysHeld, axes and acceleration between frames.
