@@ -83,7 +83,6 @@ public class CarController : MonoBehaviour {
     float timeToCollide;
     Texture2D handleTexture;
     RaycastHit hitinside;
-    bool StartTheCar;
     public AudioClip Carignition;
     public float maxSteer = 30f;
 	public float divider = 30f;

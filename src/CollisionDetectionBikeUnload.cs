@@ -9,7 +9,8 @@ using UnityEngine;
 public class CollisionDetectionBikeUnload : MonoBehaviour 
 {
 	/// <summary>
-	/// Static, so the count survives scene reloads; the restart and main-menu buttons zero it by hand.
+	/// Static, so the count survives scene reloads; the restart and main-menu buttons zero it by
+	/// hand.
 	/// </summary>
 	public static int  x=0;
 	public GameObject[] tpark;

@@ -180,7 +180,9 @@ public class PlaneControl : MonoBehaviour {
 			touch = Input.GetTouch(i);
 			ray = hCamera.ScreenPointToRay (touch.position);
 			if(touch.phase == TouchPhase.Ended)
+			{
 				isTouch = true;
+			}
 			if(Physics.Raycast(ray,out hit))
 			{
 				if(touch.phase == TouchPhase.Began)

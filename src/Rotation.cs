@@ -67,9 +67,9 @@ public class Rotation : MonoBehaviour
 					total += Input.GetAxis("Horizontal")*8;
 					carScript.steer = total/carScript.divider;
 				}
-				// With no key held the wheel goes back to centre, unless the mouse holds it.
 				else if(Input.GetAxis("Horizontal") == 0 && !(Input.GetMouseButton(0) && isInBounds(Input.mousePosition)))
 				{
+					// With no key held the wheel goes back to centre, unless the mouse holds it.
 					isMouseUp = true;
 				}
 				
