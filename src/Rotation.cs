@@ -50,9 +50,9 @@ public class Rotation : MonoBehaviour
 
 		if(!isPaused)
 		{
-			// 0 and 7 are the RuntimePlatform values for the macOS and Windows editors. There the
-			// keyboard axis and mouse steer, and elsewhere touches do.
-			if(Platform == 0 || Platform == 7)
+			// In the macOS and Windows editors the keyboard axis and mouse steer, and elsewhere
+			// touches do.
+			if(Platform == (int)RuntimePlatform.OSXEditor || Platform == (int)RuntimePlatform.WindowsEditor)
 			{
 				if(Input.GetAxis("Horizontal") > 0)
 				{
