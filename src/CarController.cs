@@ -126,7 +126,7 @@ public class CarController : MonoBehaviour {
         apply_brakes = false;
         // Cached as an int and compared against RuntimePlatform cast values below.
         platform = (int)Application.platform;
-        carscript =  (CarController)transform.GetComponent("CarController");
+        carscript = GetComponent<CarController>();
         flag = false;
         #region Set Buttons Position
         
@@ -156,7 +156,7 @@ public class CarController : MonoBehaviour {
          // With the default "steer" of 15 this gives 270 / 15 = 18; a saved value of 0 would
          // divide by zero, giving infinity.
          divider = 270f / PlayerPrefs.GetInt("steer", 15);
-        isFourWheelDrive = PlayerPrefs.GetInt("fourwheeldrive") == 1 ? true : false ;
+        isFourWheelDrive = PlayerPrefs.GetInt("fourwheeldrive") == 1;
         #endregion
 
         #region Set Handle Texture
@@ -166,7 +166,7 @@ public class CarController : MonoBehaviour {
         #region Setup  Car Sounds
         // Audio sources are added at run time; the idle loop starts after 2 seconds and its pitch
         // later acts as the rev indicator.
-        carIdle_audio = ((Transform)this.transform).gameObject.AddComponent<AudioSource>();
+        carIdle_audio = gameObject.AddComponent<AudioSource>();
         carIdle_audio.clip = sound_carIdle;
         carIdle_audio.playOnAwake = false;
         carIdle_audio.rolloffMode = AudioRolloffMode.Linear;
@@ -174,7 +174,7 @@ public class CarController : MonoBehaviour {
         carIdle_audio.loop = true;
         carIdle_audio.PlayDelayed(2f);
         
-        raceUp_audio = ((Transform)this.transform).gameObject.AddComponent<AudioSource>();
+        raceUp_audio = gameObject.AddComponent<AudioSource>();
         raceUp_audio.clip = sound_raceUp;
         raceUp_audio.playOnAwake = false;
         // Pitch 0 keeps this source silent until something raises it.
@@ -495,7 +495,7 @@ public class CarController : MonoBehaviour {
                 brake = rigidbody.mass * 0.05f;
             }
 
-            power = power * (enginePower) * 1f;
+            power = power * enginePower;
             #endregion
             // steer is never written in this class, so steering comes from its public value.
             GetCollider(0).steerAngle = steer;

@@ -36,7 +36,7 @@ public class Rotation : MonoBehaviour
 		sty = Utils.getY(260);
 		stx = Utils.getX(40);
 		flag = false;
-		carScript = (CarController)transform.GetComponent("CarController");
+		carScript = GetComponent<CarController>();
 		
 		steeringRect = new Rect(stx, sty, Utils.getX(texture_steering.width - 320), Utils.getX(texture_steering.height - 320));
 		steeringRect2 = new Rect(0, sty - 30, Utils.getX(texture_steering.width - 360), Utils.getY(texture_steering.height - 320));
