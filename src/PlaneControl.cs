@@ -99,7 +99,7 @@ public class PlaneControl : MonoBehaviour {
 		}
 		// At or below 2.8 the heading snaps to turn and the side buttons r1 and l1 hide, so
 		// turning needs more speed than that.
-		if(speed == 2.8f || speed < 2.8f){
+		if(speed <= 2.8f){
 			isTurn = true;
 			isLeftTurn = false;
 			isRightTurn = false ;
@@ -249,7 +249,7 @@ public class PlaneControl : MonoBehaviour {
 			speed = speed - transform.forward.y;
 			transform.position += transform.forward * Time.deltaTime * speed;
 			if(speed < MaxSpeed){
-				speed += + 1f;
+				speed += 1f;
 			}
 		}
 		
