@@ -14,8 +14,8 @@ public class CollisionDetectionBikeDes : MonoBehaviour {
     /// Static counters outlive scene loads; they go back to 0 once all trucks are parked, or on
     /// restart or main menu.
     /// </summary>
-    public static int a = 0;
-    public static int b;
+    public static int spotIndex = 0;
+    public static int parkedCount;
 
 	// Use this for initialization
 	void Start () {
@@ -37,11 +37,11 @@ public class CollisionDetectionBikeDes : MonoBehaviour {
             col.gameObject.transform.rotation = resetPos.transform.rotation;
             col.gameObject.GetComponent<Rotation>().enabled = false;
             col.gameObject.transform.Find("Sphere").gameObject.SetActive(false);
-            // b counts parked trucks; re-entering the trigger counts the same truck again.
-            b++;
+            // parkedCount counts parked trucks; re-entering the trigger counts the same truck again.
+            parkedCount++;
             // The one second delay lets the parked truck be seen before the view moves on.
             StartCoroutine(WWait());
-            Debug.Log("b is " + b);
+            Debug.Log("b is " + parkedCount);
         }
         
     }
@@ -57,13 +57,13 @@ public class CollisionDetectionBikeDes : MonoBehaviour {
     {
         // Example: with 3 spots, trucks 1 and 2 move on to the next spot and the third ends the
         // stage on the train.
-        if (b == tpark.Length)
+        if (parkedCount == tpark.Length)
         {
 
             Debug.Log("Parked");
-            GameObject.FindWithTag("GPC").transform.GetComponent<SetAllForLevels>().ShowTrucksOnTrain(b);
-            b = 0;
-            a = 0;
+            GameObject.FindWithTag("GPC").transform.GetComponent<SetAllForLevels>().ShowTrucksOnTrain(parkedCount);
+            parkedCount = 0;
+            spotIndex = 0;
             PlayerPrefs.SetInt("TruckNo", 0);
             GameObject.FindWithTag("GPC").transform.GetComponent<SetAllForLevels>().trainSelected = true;
             GameObject.FindWithTag("GPUIC").transform.GetComponent<GamePlayUIController>().trainSelected = true;
@@ -72,11 +72,11 @@ public class CollisionDetectionBikeDes : MonoBehaviour {
         }
         else
         {
-            tpark[a].gameObject.SetActive(false);
-            // Needs a + 1 to be a valid index, which holds while b is below tpark.Length and a
-            // stays one less than b.
-            tpark[a + 1].gameObject.SetActive(true);
-            a++;
+            tpark[spotIndex].gameObject.SetActive(false);
+            // Needs spotIndex + 1 to be a valid index, which holds while parkedCount is below
+            // tpark.Length and spotIndex stays one less than parkedCount.
+            tpark[spotIndex + 1].gameObject.SetActive(true);
+            spotIndex++;
             // Saved "TruckNo" moves on so AnimalSelector and the camera follow the next truck.
             PlayerPrefs.SetInt("TruckNo", PlayerPrefs.GetInt("TruckNo") + 1);
             GameObject.FindWithTag("MainCamera").transform.GetComponent<SmoothFollow>().SetTarget();

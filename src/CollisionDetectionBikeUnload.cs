@@ -12,9 +12,9 @@ public class CollisionDetectionBikeUnload : MonoBehaviour
 	/// Static, so the count survives scene reloads; the restart and main-menu buttons zero it by
 	/// hand.
 	/// </summary>
-	public static int  x=0;
+	public static int  spotIndex=0;
 	public GameObject[] tpark;
-	public static int  y;
+	public static int  parkedCount;
 	public GameObject resetPos;
 	public GamePlayController gpc;
 	
@@ -42,11 +42,11 @@ public class CollisionDetectionBikeUnload : MonoBehaviour
 			col.gameObject.transform.position = resetPos.transform.position;
 			col.gameObject.transform.rotation = resetPos.transform.rotation;
 			col.gameObject.transform.Find("Sphere").gameObject.SetActive(false);
-			// y counts trucks parked so far and is compared with tpark.Length, so it must rise
+			// parkedCount counts trucks parked so far and is compared with tpark.Length, so it must rise
 			// exactly once per truck.
-			y++;
+			parkedCount++;
 			StartCoroutine(WWait());
-			Debug.Log("y is " + y);
+			Debug.Log("y is " + parkedCount);
 		}
 
 	}
@@ -57,13 +57,13 @@ public class CollisionDetectionBikeUnload : MonoBehaviour
 		SetParking();
 	}
 	void SetParking(){
-		// With two spots, the first arrival gives y=1 and moves to tpark[1]; the second gives y=2
-		// and wins.
-		if(y == tpark.Length)
+		// With two spots, the first arrival gives parkedCount=1 and moves to tpark[1]; the second
+		// gives parkedCount=2 and wins.
+		if(parkedCount == tpark.Length)
 		{
 			Debug.Log("Parked");
-			x =0;
-			y=0;
+			spotIndex =0;
+			parkedCount=0;
 			PlayerPrefs.SetInt("pod", 0);
 			gpc.Win();
 		}
@@ -74,10 +74,11 @@ public class CollisionDetectionBikeUnload : MonoBehaviour
 			if (PlayerPrefs.GetInt("TruckNo") == -1) {
 				PlayerPrefs.SetInt("TruckNo",0);
 			}
-			tpark[x].gameObject.SetActive(false);
-			// Needs x+1 < tpark.Length, which holds while y is still below the spot count.
-			tpark[x+1].gameObject.SetActive(true);
-			x++;
+			tpark[spotIndex].gameObject.SetActive(false);
+			// Needs spotIndex+1 < tpark.Length, which holds while parkedCount is still below the spot
+			// count.
+			tpark[spotIndex+1].gameObject.SetActive(true);
+			spotIndex++;
 			GameObject.FindWithTag("MainCamera").GetComponent<SmoothFollow>().SetTarget();
 			Debug.Log(PlayerPrefs.GetInt("TruckNo"));
 		}

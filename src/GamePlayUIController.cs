@@ -148,12 +148,12 @@ public class GamePlayUIController : MonoBehaviour
 		Time.timeScale = 1;
 		Application.LoadLevel("MainMenu");
 		// The parking statics outlive the scene load, so they are zeroed here as on restart.
-		CollisionDetectionBikeUnload.x =0;
-		CollisionDetectionBikeUnload.y=0;
-		CollisionDetectionBikeDes.a=0;
-		CollisionDetectionBikeDes.b=0;
-		ParkingInside.x=0;
-		ParkingInside.y=0;
+		CollisionDetectionBikeUnload.spotIndex =0;
+		CollisionDetectionBikeUnload.parkedCount=0;
+		CollisionDetectionBikeDes.spotIndex=0;
+		CollisionDetectionBikeDes.parkedCount=0;
+		ParkingInside.spotIndex=0;
+		ParkingInside.parkedCount=0;
 		PlayerPrefs.SetInt("pod",0);
 	}
 	public void OnButtonNextLevel()
@@ -212,12 +212,12 @@ public class GamePlayUIController : MonoBehaviour
 		Application.LoadLevel(Application.loadedLevel);	
 		Time.timeScale = 1;
 		// These statics outlive the scene load, so they are zeroed here by hand.
-		CollisionDetectionBikeUnload.x =0;
-		CollisionDetectionBikeUnload.y=0;
-		CollisionDetectionBikeDes.a=0;
-		CollisionDetectionBikeDes.b=0;
-		ParkingInside.x=0;
-		ParkingInside.y=0;
+		CollisionDetectionBikeUnload.spotIndex =0;
+		CollisionDetectionBikeUnload.parkedCount=0;
+		CollisionDetectionBikeDes.spotIndex=0;
+		CollisionDetectionBikeDes.parkedCount=0;
+		ParkingInside.spotIndex=0;
+		ParkingInside.parkedCount=0;
 		PlayerPrefs.SetInt("pod",0);
 		audio.PlayOneShot(btnPress);
 	}	

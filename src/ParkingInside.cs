@@ -8,7 +8,7 @@ using UnityEngine;
 /// </summary>
 public class ParkingInside : MonoBehaviour 
 {
-	public static int  x=0;
+	public static int  spotIndex=0;
 	public GamePlayController gpc;
 	public GameObject[] tpark;
 	public GameObject icecreamBoy;
@@ -17,8 +17,8 @@ public class ParkingInside : MonoBehaviour
 	/// </summary>
 	public GameObject[] resetPos;
 	public GameObject gameControls;
-	public static int  y;
-	int  b;
+	public static int  parkedCount;
+	int  spotsMoved;
 
 	// Use this for initialization
 	void Start () 
@@ -41,9 +41,9 @@ public class ParkingInside : MonoBehaviour
 			// parent space.
 			GameObject.FindWithTag("vanplayer").transform.localPosition = resetPos[PlayerPrefs.GetInt("pod")].transform.localPosition;
 			GameObject.FindWithTag("vanplayer").transform.localRotation = resetPos[PlayerPrefs.GetInt("pod")].transform.localRotation;
-			y++;
-			Debug.Log("Parked, y is " + y);
-			Debug.Log("Parked, x is " + x);
+			parkedCount++;
+			Debug.Log("Parked, y is " + parkedCount);
+			Debug.Log("Parked, x is " + spotIndex);
 			StartCoroutine(WWait());
 		}
 	}
@@ -65,9 +65,9 @@ public class ParkingInside : MonoBehaviour
 	{
 		
 		PlayerPrefs.SetInt("y", 0);
-		y = 0;
-		x=0;
-		b=0;
+		parkedCount = 0;
+		spotIndex=0;
+		spotsMoved=0;
 		Debug.Log("all zero");
 		PlayerPrefs.SetInt("pod",0);
 		yield return new WaitForSeconds(1.7f);
@@ -76,25 +76,25 @@ public class ParkingInside : MonoBehaviour
 	
 	public void CheckParking()
 	{
-		// With three spots, the third arrival makes y equal to 3 and wins; otherwise the next spot
+		// With three spots, the third arrival makes parkedCount equal to 3 and wins; otherwise the next spot
 		// is shown.
-		if(y == tpark.Length)
+		if(parkedCount == tpark.Length)
 		{
 			Debug.Log("Parked");
 			StartCoroutine(WWWait());
 		}
 		else
 		 {
-			tpark[x].gameObject.SetActive(false);
-			tpark[x+1].gameObject.SetActive(true);
-			x++;
-			b++;
-			// "pod" moves forward with x so the next arrival snaps to the next reset position.
+			tpark[spotIndex].gameObject.SetActive(false);
+			tpark[spotIndex+1].gameObject.SetActive(true);
+			spotIndex++;
+			spotsMoved++;
+			// "pod" moves forward with spotIndex so the next arrival snaps to the next reset position.
 			PlayerPrefs.SetInt("pod",PlayerPrefs.GetInt("pod")+1);
 			gameControls.gameObject.SetActive(true);
 			GameObject.FindWithTag("vanplayer").GetComponent<Rigidbody>().isKinematic = false;
 			GameObject.FindWithTag("vanplayer").GetComponent<Rotation>().enabled = true;
-			Debug.Log("in else, b is " + b + "pp " + PlayerPrefs.GetInt("pod"));
+			Debug.Log("in else, b is " + spotsMoved + "pp " + PlayerPrefs.GetInt("pod"));
 		}
 	}
 

@@ -84,7 +84,7 @@ public class LevelTests
 		GameObject before = Find("Train");
 		Run("move Truck1 0 3 -7.5", "wait 1.5", "press UIController OnButtonRestartLevel", "frames 2");
 		Assert.NotSame(before, Find("Train"));
-		Assert.Equal(0, CollisionDetectionBikeDes.b);
+		Assert.Equal(0, CollisionDetectionBikeDes.parkedCount);
 		Assert.Equal(1, PlayerPrefs.GetInt("TruckNo"));
 
 		Get<GamePlayController>("LevelController").Win();

@@ -22,9 +22,9 @@ public static class Play
 		PlayerPrefs.DeleteAll();
 		Time.timeScale = 1;
 		Application.platform = RuntimePlatform.WindowsEditor;
-		CollisionDetectionBikeDes.a = CollisionDetectionBikeDes.b = 0;
-		CollisionDetectionBikeUnload.x = CollisionDetectionBikeUnload.y = 0;
-		ParkingInside.x = ParkingInside.y = 0;
+		CollisionDetectionBikeDes.spotIndex = CollisionDetectionBikeDes.parkedCount = 0;
+		CollisionDetectionBikeUnload.spotIndex = CollisionDetectionBikeUnload.parkedCount = 0;
+		ParkingInside.spotIndex = ParkingInside.parkedCount = 0;
 		Run("load " + scene, "frames 1");
 	}
 
