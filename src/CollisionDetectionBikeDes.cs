@@ -40,12 +40,12 @@ public class CollisionDetectionBikeDes : MonoBehaviour {
             // parkedCount counts parked trucks; re-entering the trigger counts the same truck again.
             parkedCount++;
             // The one second delay lets the parked truck be seen before the view moves on.
-            StartCoroutine(WWait());
+            StartCoroutine(WaitThenSetParking());
             Debug.Log("b is " + parkedCount);
         }
         
     }
-    IEnumerator WWait()
+    IEnumerator WaitThenSetParking()
     {
         yield return new WaitForSeconds(1f);
       

@@ -45,13 +45,13 @@ public class CollisionDetectionBikeUnload : MonoBehaviour
 			// parkedCount counts trucks parked so far and is compared with tpark.Length, so it must rise
 			// exactly once per truck.
 			parkedCount++;
-			StartCoroutine(WWait());
+			StartCoroutine(WaitThenSetParking());
 			Debug.Log("y is " + parkedCount);
 		}
 
 	}
 
-	IEnumerator WWait()
+	IEnumerator WaitThenSetParking()
 	{
 		yield return new WaitForSeconds(1);
 		SetParking();

@@ -79,20 +79,20 @@ public class GamePlayUIController : MonoBehaviour
 		// Stops any earlier typing chain so two coroutines never append to the text together.
 		StopAllCoroutines();
 		isMissionTyping = false;
-		StartCoroutine(MissionCorutine(showtime, str));
+		StartCoroutine(MissionCoroutine(showtime, str));
 	}
 
 	/// <summary>
 	/// Types one character per wait, then starts itself again until missionOne sets
 	/// isMissionTyping.
 	/// </summary>
-	IEnumerator MissionCorutine(float t, string str)
+	IEnumerator MissionCoroutine(float t, string str)
 	{
 		if(!isMissionTyping){
 			yield return new WaitForSeconds(t);			
 			audioSource.audio.PlayOneShot(clip);
 			missionOne(str);
-			StartCoroutine(MissionCorutine(t,str));
+			StartCoroutine(MissionCoroutine(t,str));
 		}
 	}
 	

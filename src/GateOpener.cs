@@ -31,18 +31,18 @@ public class GateOpener : MonoBehaviour {
 			transform.localRotation = Quaternion.Slerp(transform.localRotation, target, Time.deltaTime * smooth);
 			// Starts a new coroutine every frame while open stays set; each shows the button again
 			// after 2.5s.
-			StartCoroutine(WWait());
+			StartCoroutine(WaitThenShowButton());
 			one = false;
 		}
 		if(close)
 		{
 			Quaternion target = Quaternion.Euler(y, 0,0);			
 			transform.localRotation = Quaternion.Slerp(transform.localRotation, target, Time.deltaTime * smooth);
-			StartCoroutine(WWait());
+			StartCoroutine(WaitThenShowButton());
 			one = true;
 		}
 	}
-	IEnumerator WWait()
+	IEnumerator WaitThenShowButton()
 	{
 		yield return new WaitForSeconds(2.5f);
 		btnGate.gameObject.SetActive(true);	

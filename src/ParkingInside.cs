@@ -44,11 +44,11 @@ public class ParkingInside : MonoBehaviour
 			parkedCount++;
 			Debug.Log("Parked, y is " + parkedCount);
 			Debug.Log("Parked, x is " + spotIndex);
-			StartCoroutine(WWait());
+			StartCoroutine(WaitThenCheckParking());
 		}
 	}
 	
-	IEnumerator WWait()
+	IEnumerator WaitThenCheckParking()
 	{
 		// SetEverything runs after 1.2s and CheckParking after 3.2s more, giving 4.4s in all
 		// before the next spot.
@@ -61,7 +61,7 @@ public class ParkingInside : MonoBehaviour
 	/// <summary>
 	/// Clears all counters before the win so a fresh level starts at spot 0.
 	/// </summary>
-	IEnumerator WWWait()
+	IEnumerator ResetThenWin()
 	{
 		
 		PlayerPrefs.SetInt("y", 0);
@@ -81,7 +81,7 @@ public class ParkingInside : MonoBehaviour
 		if(parkedCount == tpark.Length)
 		{
 			Debug.Log("Parked");
-			StartCoroutine(WWWait());
+			StartCoroutine(ResetThenWin());
 		}
 		else
 		 {

@@ -36,11 +36,11 @@ public class ParkingTruck : MonoBehaviour
 			col.transform.GetComponent<AudioSource>().enabled = false;
 			playerTrain.transform.position = resetPos.transform.position;
 			playerTrain.transform.rotation = resetPos.transform.rotation;
-			StartCoroutine(WWait());
+			StartCoroutine(WaitThenWin());
 		}
 	}
 	
-	IEnumerator WWait()
+	IEnumerator WaitThenWin()
 	{
 		yield return new WaitForSeconds(1.2f);
 		gpc.Win();
