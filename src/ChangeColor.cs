@@ -9,12 +9,12 @@ public class ChangeColor : MonoBehaviour {
     public GameObject target;
     
     Color red1 = new Vector4(1,0,0,1);
-    Color blue1 = new Vector4(0.5f , 1f ,0.5f,1);
+    Color lightGreen = new Vector4(0.5f , 1f ,0.5f,1);
     /// <summary>
     /// Given as 0..255 bytes, which Color32 turns into the 0..1 components of a Color.
     /// </summary>
     Color green = new Color32(47, 197 , 12,255);
-    Color blue = new Color32(249, 41, 6,255);
+    Color orangeRed = new Color32(249, 41, 6,255);
    
     // Use this for initialization
 	void Start () {
@@ -29,7 +29,7 @@ public class ChangeColor : MonoBehaviour {
 	}
     void show()
     {
-        target.transform.renderer.material.color = blue1;
+        target.transform.renderer.material.color = lightGreen;
         // show and show2 reschedule each other, so the blink runs until this object is disabled or
         // destroyed.
         Invoke("show2", 0.3f);

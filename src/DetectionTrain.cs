@@ -20,8 +20,8 @@ public class DetectionTrain : MonoBehaviour
 	// Update is called once per frame
 	void Update () 
 	{
-		Vector3 dc = transform.TransformDirection(Vector3.down);
-		if (Physics.Raycast (transform.position, dc, out hit, 777.5f)) 
+		Vector3 down = transform.TransformDirection(Vector3.down);
+		if (Physics.Raycast (transform.position, down, out hit, 777.5f)) 
 		{
 
 			Vector3 forward = transform.TransformDirection(Vector3.down) * 10;

@@ -20,10 +20,10 @@ public class GamePlayUIController : MonoBehaviour
 	public string mission1;
 	
 	/// <summary>
-	/// l is the index of the next mission character to type; it must be reset to 0 before a new
-	/// message.
+	/// charIndex is the index of the next mission character to type; it must be reset to 0 before a
+	/// new message.
 	/// </summary>
-	private int lvlNo, unLockedLvl, l=0;
+	private int lvlNo, unLockedLvl, charIndex=0;
 	private bool ispaused;
 
 	public GamePlayController gpc;
@@ -98,11 +98,11 @@ public class GamePlayUIController : MonoBehaviour
 	
 	public void missionOne(string st)
 	{
-		if (l < st.Length) 
+		if (charIndex < st.Length) 
 		{
 			// Reads from mission1 but is bounded by st, so both must hold the same string.
-			missionText.text = missionText.text + mission1[l];
-			l++;
+			missionText.text = missionText.text + mission1[charIndex];
+			charIndex++;
 		} 
 		else 
 		{
@@ -179,7 +179,7 @@ public class GamePlayUIController : MonoBehaviour
 			tc.Starter();
 			// Reset after Starter, which starts a new message at 0.1s delay, so typing begins from
 			// the first character.
-			l = 0;
+			charIndex = 0;
 		}
 		else
 		{

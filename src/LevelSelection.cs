@@ -86,8 +86,8 @@ using System.Collections.Generic;
 					loading.SetActive(true);
 					
 					// The level button's object name must be a plain number, or int.Parse throws.
-					int y = int.Parse(hit.collider.name);
-					PlayerPrefs.SetInt("LevelNo",y);
+					int levelNo = int.Parse(hit.collider.name);
+					PlayerPrefs.SetInt("LevelNo",levelNo);
 					Application.LoadLevel("GamePlay");
 				}
 				

@@ -9,7 +9,7 @@ public class TargetPod : MonoBehaviour {
 	public GameObject[] arrowTargetL5;
 
 	int i ;
-	int b ;
+	int pod ;
 	// Use this for initialization
 	void Start () {
 	
@@ -20,28 +20,28 @@ public class TargetPod : MonoBehaviour {
 		// Points the arrow at entry "pod" of the current level's target list every frame. pod
 		// reads 0 when unset and must be a valid index. Levels outside 1 to 5 leave the arrow as
 		// it is.
-		int a = PlayerPrefs.GetInt("LevelNo");
-		b = PlayerPrefs.GetInt("pod");
-		if(a == 1){
-			 transform.LookAt(arrowTargetL1[b].transform);
-			Debug.Log(a + " is lvl, b is " + b);
+		int lvlNo = PlayerPrefs.GetInt("LevelNo");
+		pod = PlayerPrefs.GetInt("pod");
+		if(lvlNo == 1){
+			 transform.LookAt(arrowTargetL1[pod].transform);
+			Debug.Log(lvlNo + " is lvl, b is " + pod);
 		}
-		if(a == 2){
-			transform.LookAt(arrowTargetL2[b].transform);
-			Debug.Log(a + " is lvl, b is " + b);
+		if(lvlNo == 2){
+			transform.LookAt(arrowTargetL2[pod].transform);
+			Debug.Log(lvlNo + " is lvl, b is " + pod);
 		}
-		if(a == 3){
-			transform.LookAt(arrowTargetL3[b].transform);
-			Debug.Log(a + " is lvl, b is " + b);
+		if(lvlNo == 3){
+			transform.LookAt(arrowTargetL3[pod].transform);
+			Debug.Log(lvlNo + " is lvl, b is " + pod);
 		}
-		if(a == 4){
-			Debug.Log(a + " " + b);
-			transform.LookAt(arrowTargetL4[b].transform);
-			Debug.Log(a + " is lvl, b is " + b);
+		if(lvlNo == 4){
+			Debug.Log(lvlNo + " " + pod);
+			transform.LookAt(arrowTargetL4[pod].transform);
+			Debug.Log(lvlNo + " is lvl, b is " + pod);
 		}
-		if(a == 5){
-			transform.LookAt(arrowTargetL5[b].transform);
-			Debug.Log(a + " is lvl, b is " + b);
+		if(lvlNo == 5){
+			transform.LookAt(arrowTargetL5[pod].transform);
+			Debug.Log(lvlNo + " is lvl, b is " + pod);
 		}
 	}
 }
