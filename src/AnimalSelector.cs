@@ -34,53 +34,43 @@ public class AnimalSelector : MonoBehaviour {
         // DeactiveAll is called. Levels outside 1..5 turn nothing on.
         if (lvlNo == 1)
         {
-            {
-                twoGoatsT1.gameObject.SetActive(true);
-                twoGoatsT2.gameObject.SetActive(true);
-            }
+            twoGoatsT1.gameObject.SetActive(true);
+            twoGoatsT2.gameObject.SetActive(true);
 
         }
 
         if (lvlNo == 2)
         {
-            {
-                twoGoatsT1.gameObject.SetActive(true);
-                twoGoatsT2.gameObject.SetActive(true);
-            }
+            twoGoatsT1.gameObject.SetActive(true);
+            twoGoatsT2.gameObject.SetActive(true);
            
 
         }
 
         if (lvlNo == 3)
         {
-            {
-                twoGoatsT1.gameObject.SetActive(true);
-                twoHorsesT2.gameObject.SetActive(true);
-                fourDogsT3.gameObject.SetActive(true);
-            }
+            twoGoatsT1.gameObject.SetActive(true);
+            twoHorsesT2.gameObject.SetActive(true);
+            fourDogsT3.gameObject.SetActive(true);
             
 
         }
 
         if (lvlNo == 4)
         {
-            {
-                twoGoatsT1.gameObject.SetActive(true);
-                twoHorsesT2.gameObject.SetActive(true);
-                fourDogsT3.gameObject.SetActive(true);
-            }
+            twoGoatsT1.gameObject.SetActive(true);
+            twoHorsesT2.gameObject.SetActive(true);
+            fourDogsT3.gameObject.SetActive(true);
            
 
         }
 
         if (lvlNo == 5)
         {
-            {
-                twoGoatsT1.gameObject.SetActive(true);
-                fourGoatsT2.gameObject.SetActive(true);
-                fourHorsesT3.gameObject.SetActive(true);
-                fiveDogsT4.gameObject.SetActive(true);
-            }
+            twoGoatsT1.gameObject.SetActive(true);
+            fourGoatsT2.gameObject.SetActive(true);
+            fourHorsesT3.gameObject.SetActive(true);
+            fiveDogsT4.gameObject.SetActive(true);
             
 
         }

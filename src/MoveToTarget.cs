@@ -19,7 +19,7 @@ public class MoveToTarget : MonoBehaviour {
 		//Store the zooming speed
 		float targetSpeed = speed * Time.deltaTime;
 
-		transform.LookAt(targetToMove.transform);
+		transform.LookAt(targetToMove);
 		
 		//Approach the target  
 		transform.position = Vector3.MoveTowards(transform.position,targetToMove.position,targetSpeed);
